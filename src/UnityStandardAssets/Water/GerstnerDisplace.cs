@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace UnityStandardAssets.Water
+{
+    [ExecuteInEditMode]
+    [RequireComponent(typeof(WaterBase))]
+    public class GerstnerDisplace : Displace
+    {
+        public GerstnerDisplace()
+        {
+        }
+    }
+}
