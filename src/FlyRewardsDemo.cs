@@ -116,9 +116,7 @@ public class FlyRewardsDemo : MonoBehaviour
         GetComponent<FlyRewardControl>().dialogPanel_FlyReward.ShowInfo("You got <color=green>" + count + "</color> GoldCoins.",
             () =>
             {
-                // This plays the coin sound, not goldSoundEffect, so gold and coins sound the
-                // same.
-                FlyRewards.PlayRewardAnim(count, goldRewardText, goldRewarAnim, () => { Main.Sington().GetUserData().gold += count; PlaySound(moneySoundEffect); });
+                FlyRewards.PlayRewardAnim(count, goldRewardText, goldRewarAnim, () => { Main.Sington().GetUserData().gold += count; PlaySound(goldSoundEffect); });
             }
             , true);
     }

@@ -11,6 +11,7 @@ public class FreeModeLockInfo : MonoBehaviour {
     public Text[] nowAndDestStarNumber;
     public GameObject[] freeModeObj;
     public GameObject tip;
+    public GameObject freeModePopPanel;
 	// Use this for initialization
 	public void Start ()
     {
@@ -51,6 +52,26 @@ public class FreeModeLockInfo : MonoBehaviour {
         }
     }
 	
+    // The free-mode button: enters free mode once it is unlocked, else offers the unlock.
+    public void OnFreeModeClick()
+    {
+        if (!ModeInfo.GetSington().UnlockFreeMode())
+        {
+            freeModePopPanel.SetActive(true);
+            return;
+        }
+        PlayerPrefs.SetInt(ModeInfo.GetSington().IsFreeMode, 1);
+        PlayerPrefs.SetInt(ModeInfo.GetSington().HaveEnteredFreeMode, 1);
+        Loading.LoadScene("ingame", "Loading");
+    }
+
+    // The purchase panel's UnlockMode: the bought unlock is kept for good.
+    public void UnlockMode()
+    {
+        PlayerPrefs.SetInt(ModeInfo.GetSington().FreeModeIsUnLock, 1);
+        Start();
+    }
+
     public void SetStarNumberShow()
     {
         int desstarNumber = Main.Sington().GetUserData().FreeModeUnockStarNumber;

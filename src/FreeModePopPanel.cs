@@ -43,10 +43,25 @@ public class FreeModePopPanel : SDKComponent
 	
     public void HideFreePanel()
     { 
+        gameObject.SetActive(false);
     }
 
     public void FreshStarNumber()
     {
+        int desstarNumber = Main.Sington().GetUserData().FreeModeUnockStarNumber;
+        int nowStarsNumber = ModeInfo.GetSington().NowStarNumber();
+        destStar.text = desstarNumber.ToString();
+        nowStar.text = nowStarsNumber.ToString();
+        destStar2.text = desstarNumber.ToString();
+        nowStar2.text = nowStarsNumber.ToString();
+        destStar3.text = desstarNumber.ToString();
+        ProsessSliderImage.fillAmount = (float)nowStarsNumber / desstarNumber;
+        priceText.text = freeModePrice;
+        if (freeModeFriceText != null)
+            freeModeFriceText.text = freeModePrice;
+        bool unlock = ModeInfo.GetSington().UnlockFreeMode();
+        LockFreemodeImage.SetActive(!unlock);
+        nomalFreemodeImage.SetActive(unlock);
     }
 
     public void OnRealMoneyBuy()

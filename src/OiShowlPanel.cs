@@ -161,6 +161,13 @@ public class OiShowlPanel : MonoBehaviour
 
     void FreashReduce()
     { 
+        Main.Sington().GetUserData().gameOil = Mathf.Max(Main.Sington().GetUserData().gameOil - CarParkGameRule.single.userCar.speed * Time.deltaTime * 0.01f, 0);
+        if (Main.Sington().GetUserData().gameOil <= 0 && OilAdder.GetSington().postOnBuyOil)
+        {
+            OilAdder.GetSington().postOnBuyOil = false;
+            CarParkGameRule.single.userCar.canControl = false;
+            NotificationCenter.DefaultCenter.PostNotification(this, "OnBuyOil");
+        }
     }
     /// <summary>
     /// 刷新显示

@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Goes to a scene through the loading scene: LoadScene remembers the scene and opens the loading
+/// scene, whose Loading component then loads the remembered one.
+/// </summary>
+public class Loading : MonoBehaviour
+{
+    static string nextScene;
+
+    public static void LoadScene(string scene, string loadingScene)
+    {
+        nextScene = scene;
+        SceneManager.LoadScene(loadingScene);
+    }
+
+    void Start()
+    {
+        if (!string.IsNullOrEmpty(nextScene))
+        {
+            SceneManager.LoadScene(nextScene);
+        }
+    }
+}

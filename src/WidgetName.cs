@@ -1,0 +1,10 @@
+namespace eeGames.Widget
+{
+    public enum WidgetName
+    {
+        ShopPanle,
+        OutletsTipPanel,
+        FirstPurchaseTipPanel,
+        FirstPurchasePanel
+    }
+}
