@@ -149,6 +149,8 @@ public static class Commands
     static object Call(string name, string typeDotMember, string[] args)
     {
         var (c, member) = Member(name, typeDotMember);
+        PropertyInfo property = args.Length == 0 ? c.GetType().GetProperty(member) : null;
+        if (property != null) member = property.GetMethod.Name;
         MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
             .FirstOrDefault(x => x.Name == member && x.GetParameters().Count(p => !p.IsOptional) <= args.Length && x.GetParameters().Length >= args.Length)
             ?? throw new ArgumentException(typeDotMember + " takes no " + args.Length + " arguments");

@@ -90,7 +90,6 @@ public static partial class Scenes
         dialogTween.targetPosition = new Vector3(0, -600, 0);
         dialog.noADImage = Make.Image("NoADImage", d);
         dialog.nomalSprite = Make.Sprite("UI/DialogNomal");
-        dialog.noADSprite = Make.Sprite("UI/DialogNoAD");
         dialog.noImageObject = Make.Image("NoImageObject", d, "UI/NoAdAvailable", false).gameObject;
         dialog.info = Make.Text("Info", d);
         dialog.ok = Make.Button("Ok", d, dialog.OnOK).gameObject;

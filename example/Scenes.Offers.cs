@@ -3,7 +3,6 @@
 // purchase panel.
 using eeGames.Widget;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scenes

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Goes to a scene through the loading scene: LoadScene remembers the scene and opens the loading
-/// scene, whose Loading component then loads the remembered one.
+/// scene, whose Loading component then loads the remembered one. A pause does not outlive the scene.
 /// </summary>
 public class Loading : MonoBehaviour
 {
@@ -12,6 +12,7 @@ public class Loading : MonoBehaviour
     public static void LoadScene(string scene, string loadingScene)
     {
         nextScene = scene;
+        TimeManager.scale = 1f;
         SceneManager.LoadScene(loadingScene);
     }
 

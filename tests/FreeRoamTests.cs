@@ -209,6 +209,18 @@ public class FreeRoamTests : GameTest
     }
 
     [Fact]
+    public void GoldRewardIsCreditedAfterItsAnimationWithTheGoldSound()
+    {
+        Run("load ingame", "wait 1", "call FlyRewardControl FlyRewardsDemo.AddGoldMoney 100", "wait 0.5");
+        Assert.Equal("You got <color=green>100</color> GoldCoins.", Get<Text>("Info").text);
+        string output = Run("click Ok", "wait 1.5");
+        Assert.Equal(200, User.gold);
+        Assert.Equal("+100", Get<Text>("GoldRewardText").text);
+        Assert.Contains("sound: GetGold", output);
+        Assert.DoesNotContain("sound: GetCoins", output);
+    }
+
+    [Fact]
     public void GiftWithoutAnAdShowsTheNoAdLayoutAndNoCloses()
     {
         Run("ads off", "load ingame", "wait 1", "set FlyRewardControl FlyRewardControl.nowTime 0.5", "wait 1");

@@ -69,7 +69,7 @@ public class OffersTests : GameTest
         Assert.False(Active("CarItem/BuyButton") || Active("CarItem/Saltprize"));
         Assert.True(Active("FirstPurchaseTipPanel"));
         Assert.False(Active("FirstPurchaseCheckButton"));
-        Run("click FirstPurchaseTipPanel/CloseButton", "click FirstPurchasePanel/CloseButton", "click TargetButton");
+        Run("click FirstPurchaseTipPanel/CloseButton", "click FirstPurchasePanel/CloseButton", "call TopBar TopBarW.OnFirstPuechaseClick");
         Assert.True(Active("CarItem/CarRewardButton/Owned"));
     }
 

@@ -22,8 +22,12 @@ public static class Unibiller
         }
         completeNext = false;
         Debug.Log("purchase completed: " + id);
-        if (onPurchaseCompleteEvent != null)
-            onPurchaseCompleteEvent(new PurchaseEvent { purchasedItemId = id });
+        if (onPurchaseCompleteEvent == null)
+            return;
+        // A listener whose object is gone (a host's fresh run destroys everything) is not called.
+        foreach (Action<PurchaseEvent> listener in onPurchaseCompleteEvent.GetInvocationList())
+            if (!(listener.Target is UnityEngine.Object o) || o != null)
+                listener(new PurchaseEvent { purchasedItemId = id });
     }
 
     // Test hook: the next initiatePurchase completes.

@@ -59,7 +59,8 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         [SerializeField] Sprite m_OverrideSprite;
-        public float fillAmount = 1f;
+        [SerializeField] float m_FillAmount = 1f;
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
         public Sprite overrideSprite { get { return m_OverrideSprite ?? sprite; } set { m_OverrideSprite = value; } }
         public void SetNativeSize() { }
     }
