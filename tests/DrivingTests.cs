@@ -214,13 +214,15 @@ public class DrivingTests : GameTest
     {
         const string call = "call PartyBusWheelChanger PartyBusWheelChanger.";
         Transform changer = Obj("PartyBusWheelChanger").transform;
-        Assert.Equal("Wheel_0", Run(call + "get_ResourceName").Trim());
+        Assert.Equal("Wheel_0", Run(call + "ResourceName").Trim());
         Run(call + "UpdateWheel Wheel_2");
-        Transform wheel = changer.Cast<Transform>().Single();
+        Assert.Equal(1, changer.childCount);
+        Transform wheel = changer.GetChild(0);
         Assert.Equal("Wheel_2", wheel.name);
         Run(call + "UpdateWheel Wheel_2");
         Assert.Contains("Can not fint target wheel :Wheel_7", Run(call + "UpdateWheel Wheel_7"));
-        Assert.Same(wheel, changer.Cast<Transform>().Single());
+        Assert.Equal(1, changer.childCount);
+        Assert.Same(wheel, changer.GetChild(0));
     }
 
     [Fact]

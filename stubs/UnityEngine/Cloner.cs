@@ -30,7 +30,6 @@ namespace UnityEngine
             bool rect = source.transform is RectTransform;
             var go = new GameObject(source.name, rect ? new[] { typeof(RectTransform) } : new Type[0]);
             go.layer = source.layer;
-            go.tag = source.tag;
             map[source] = go;
             map[source.transform] = go.transform;
             if (parent != null) go.transform.SetParentRaw(parent);

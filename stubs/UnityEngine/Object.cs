@@ -35,13 +35,6 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Instantiate<Object>(original); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            T copy = Instantiate(original);
-            GameObject go = copy as GameObject ?? (copy as Component).gameObject;
-            go.transform.SetParent(parent, false);
-            return copy;
-        }
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
@@ -57,7 +50,6 @@ namespace UnityEngine
         internal bool persistent, isAsset;
         [SerializeField] bool m_IsActive = true;
         public int layer;
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
@@ -130,11 +122,6 @@ namespace UnityEngine
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour && !c.destroyed) PlayerLoop.Call(c, methodName, value, true);
         }
-
-        public static GameObject Find(string name)
-        {
-            return PlayerLoop.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);
-        }
     }
 
     public class Component : Object
@@ -143,7 +130,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } }
         public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
@@ -180,7 +166,6 @@ namespace UnityEngine
         }
         public void CancelInvoke() { PlayerLoop.invokes.RemoveAll(i => i.target == this); }
         public void CancelInvoke(string methodName) { PlayerLoop.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return PlayerLoop.invokes.Any(i => i.target == this && i.method == methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -188,7 +173,6 @@ namespace UnityEngine
             if (co.routine.MoveNext()) PlayerLoop.coroutines.Add(co);
             return co;
         }
-        public void StopAllCoroutines() { PlayerLoop.coroutines.RemoveAll(c => c.owner == this); }
     }
 
     public sealed class Coroutine

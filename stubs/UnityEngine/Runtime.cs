@@ -13,7 +13,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float fixedDeltaTime { get { return PlayerLoop.FrameTime; } }
         public static float timeScale = 1f;
         public static int frameCount { get; private set; }
         internal static void Advance(float dt)
@@ -38,7 +37,6 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
         public static void SetInt(string key, int value) { values[key] = value; }
         public static void SetFloat(string key, float value) { values[key] = value; }
@@ -90,7 +88,6 @@ namespace UnityEngine
     {
         public static void Log(object message) { Console.WriteLine(message); }
         public static void Log(object message, Object context) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { Console.WriteLine("Error: " + message); }
     }
@@ -105,7 +102,6 @@ namespace UnityEngine
         static readonly HashSet<string> keywords = new HashSet<string>();
         public static void EnableKeyword(string keyword) { keywords.Add(keyword); Console.WriteLine("shader keyword on: " + keyword); }
         public static void DisableKeyword(string keyword) { keywords.Remove(keyword); Console.WriteLine("shader keyword off: " + keyword); }
-        public static bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
     }
 
     public class Material : Object
@@ -137,7 +133,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, playOnAwake;
+        public bool loop;
         public float volume = 1f, minDistance = 1f, maxDistance = 500f;
         float startedAt;
         bool playing;
@@ -170,15 +166,11 @@ namespace UnityEngine
         public Vector3 velocity;
     }
 
-    public struct ContactPoint
-    {
-        public Vector3 point;
-    }
+
+    public struct ContactPoint { }
 
     public class Collision
     {
-        public GameObject gameObject;
-        public Collider collider;
         public Vector3 relativeVelocity;
         public ContactPoint[] contacts = new ContactPoint[0];
     }

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [SerializeField] Vector3 m_LocalPosition;
         [SerializeField] Quaternion m_LocalRotation = Quaternion.identity;
@@ -32,8 +32,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -82,12 +80,10 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string path) { return Find(path); }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
     }
 }

@@ -7,7 +7,6 @@ using UnityEngine.Events;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     public abstract class UnityEventBase
     {
@@ -36,16 +35,6 @@ namespace UnityEngine.Events
         }
     }
 
-    [Serializable]
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void Invoke(T0 arg0)
-        {
-            foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0);
-        }
-    }
 }
 
 namespace UnityEngine.UI
@@ -84,7 +73,6 @@ namespace UnityEngine.EventSystems
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public class PointerEventData { }
 }
 
