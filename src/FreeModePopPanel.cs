@@ -57,8 +57,7 @@ public class FreeModePopPanel : SDKComponent
         destStar3.text = desstarNumber.ToString();
         ProsessSliderImage.fillAmount = (float)nowStarsNumber / desstarNumber;
         priceText.text = freeModePrice;
-        if (freeModeFriceText != null)
-            freeModeFriceText.text = freeModePrice;
+        freeModeFriceText.text = freeModePrice;
         bool unlock = ModeInfo.GetSington().UnlockFreeMode();
         LockFreemodeImage.SetActive(!unlock);
         nomalFreemodeImage.SetActive(unlock);

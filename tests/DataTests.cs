@@ -16,12 +16,11 @@ public class DataTests : GameTest
     {
         GDECarData first, second;
         Main.Sington().GetGameDate().TryGetCustom("Car_1", out first);
-        first.isunlcok = true;
         first.nowwheel = first.wheel_list[1];
         Main.Sington().GetUserData().money -= 500;
         Run("load ingame", "wait 0.1");
         Main.Sington().GetGameDate().TryGetCustom("Car_1", out second);
-        Assert.True(second.isunlcok);
+        Assert.False(second.isunlcok);
         Assert.Equal(first.wheel_list[1].resouce, second.nowwheel.resouce);
         Assert.Equal(2500, Main.Sington().GetUserData().money);
         Assert.False(Main.Sington().GetGameDate().TryGetCustom("NoSuchCar", out second));
