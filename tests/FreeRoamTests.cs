@@ -14,7 +14,7 @@ public class FreeRoamTests : GameTest
     {
         Run("load Garage", "wait 1");
         Unibiller.CompleteNextPurchase();
-        Run("click FreeModeButton", "click BuyFreeModeButton", "click FreeModeButton", "wait 1");
+        Run("click FreeModeButton", "click BuyFreeModeButton", "wait 2", "click FreeModeButton", "wait 1");
         Assert.Equal("ingame", Application.loadedLevelName);
     }
 

@@ -7,9 +7,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     protected GameTest() { Commands.Start(); }
+
+    /// <summary>No game script may have thrown during the test.</summary>
+    public void Dispose() { Assert.Empty(PlayerLoop.errors); }
 
     /// <summary>Runs the command lines and returns what they printed.</summary>
     protected static string Run(params string[] lines)

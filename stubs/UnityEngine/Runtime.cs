@@ -86,10 +86,11 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) { Console.WriteLine(message); }
-        public static void Log(object message, Object context) { Console.WriteLine(message); }
-        public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-        public static void LogError(object message, Object context) { Console.WriteLine("Error: " + message); }
+        public static void Log(object message) { Console.WriteLine(Line(message)); }
+        public static void Log(object message, Object context) { Log(message); }
+        public static void LogError(object message) { Log("Error: " + message); }
+        public static void LogError(object message, Object context) { LogError(message); }
+        static string Line(object message) { return (message ?? "Null").ToString().Replace("\n", " "); }
     }
 
     public static class Handheld
