@@ -14,12 +14,10 @@ public class UITween : MonoBehaviour
 
     float tweenElapsed = -1f;
 
+    // The hidden pose is the target pose.
     public static void SetTweenHide(string name)
     {
-        foreach (UITween tween in Find(name))
-        {
-            tween.JumpTo(tween.targetPosition);
-        }
+        SetTweenTarget(name);
     }
 
     public static void ShowTween(string name)
