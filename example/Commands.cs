@@ -56,7 +56,7 @@ public static class Commands
             case "wait/2": PlayerLoop.Run(float.Parse(w[1], Inv)); return null;
             case "click/2":
                 Button button = Find(w[1], true).GetComponent<Button>() ?? throw new ArgumentException(w[1] + " has no Button");
-                if (button.enabled && button.interactable) button.onClick.Invoke();
+                if (button.enabled) button.onClick.Invoke();
                 return null;
             case "press/2": Pointer<IPointerDownHandler>(w[1], h => h.OnPointerDown(new PointerEventData())); return null;
             case "release/2": Pointer<IPointerUpHandler>(w[1], h => h.OnPointerUp(new PointerEventData())); return null;
@@ -174,14 +174,12 @@ public static class Commands
     {
         if (type == typeof(string)) return text;
         if (type == typeof(int)) return int.Parse(text, Inv);
-        if (type == typeof(long)) return long.Parse(text, Inv);
         if (type == typeof(float)) return float.Parse(text, Inv);
         if (type == typeof(bool)) return bool.Parse(text);
-        if (type.IsEnum) return Enum.Parse(type, text);
-        if (type == typeof(Vector3) || type == typeof(Vector2))
+        if (type == typeof(Vector3))
         {
             float[] v = text.Split(',').Select(s => float.Parse(s, Inv)).ToArray();
-            return type == typeof(Vector2) ? (object)new Vector2(v[0], v[1]) : new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
+            return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
         }
         if (type == typeof(GameObject)) return Find(text);
         if (typeof(Component).IsAssignableFrom(type))

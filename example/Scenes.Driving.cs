@@ -59,7 +59,7 @@ public static partial class Scenes
         // The zone comes first: its OnDisable turns the rear camera back while the rule still exists.
         GameObject zone = Make.Obj("UseCarBackCameraTrigger");
         zone.transform.position = new Vector3(0, 0, 40);
-        zone.AddComponent<BoxCollider>().isTrigger = true;
+        zone.AddComponent<BoxCollider>();
         zone.AddComponent<UseCarBackCameraTrigger>();
 
         SmoothFollow follow = Make.Obj("FollowCamera").AddComponent<SmoothFollow>();
@@ -136,7 +136,7 @@ public static partial class Scenes
         FactoryPoint factory = Make.Obj("FactoryPoint").AddComponent<FactoryPoint>();
         factory.transform.position = new Vector3(30, 0, 60);
         BusEnter enter = Make.Obj("BusEnter", factory.transform).AddComponent<BusEnter>();
-        enter.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        enter.gameObject.AddComponent<BoxCollider>();
         enter.belongPoint = factory;
 
         OverrideLanvozaCamera lanvoza = Make.Obj("OverrideLanvozaCamera").AddComponent<OverrideLanvozaCamera>();

@@ -7,8 +7,6 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    static partial void OffersPrefabs() { }
-
     static partial void Offers()
     {
         Transform root = Make.UI("Offers").transform;

@@ -17,7 +17,6 @@ public static partial class Scenes
         DrivingPrefabs();
         FreeRoamPrefabs();
         GaragePrefabs();
-        OffersPrefabs();
     }
 
     static void Build(string name)
@@ -30,7 +29,6 @@ public static partial class Scenes
     static partial void DrivingPrefabs();
     static partial void FreeRoamPrefabs();
     static partial void GaragePrefabs();
-    static partial void OffersPrefabs();
     static partial void Driving();
     static partial void FreeRoam();
     static partial void Garage();

@@ -52,7 +52,7 @@ public class GarageTests : GameTest
         Assert.Equal("Wheel_1", Obj("WheelChanger").transform.GetChild(0).name);
 
         Run("click PaintScroller/Cell_1_1", "wait 1");
-        Assert.Equal(Color.red, Get<Image>("PaintView").color);
+        Assert.Equal(new Color(1, 0, 0), Get<Image>("PaintView").color);
         Run("click PaintScroller/Cell_3_0", "wait 1");
         Assert.Equal(Color.white, Get<Image>("PaintView").color);
         Assert.False(Active("UnlockPanel"));

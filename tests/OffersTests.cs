@@ -141,7 +141,7 @@ public class OffersTests : GameTest
         Assert.Contains("purchase refused: FreeModeKey_6", output);
         Assert.Contains("analytics: Unlock Item Click | FreeMode | ByDollar", output);
         Assert.True(Active("FreeModePopPanel"));
-        Assert.Equal("Garage", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal("Garage", Application.loadedLevelName);
     }
 
     [Fact]
@@ -154,7 +154,7 @@ public class OffersTests : GameTest
         Assert.False(Active("FreeModePopPanel") || Active("FreeModeObj"));
         Assert.True(Active("FreeModeButton/Tip"));
         Run("click FreeModeButton", "wait 1");
-        Assert.Equal("ingame", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal("ingame", Application.loadedLevelName);
         Assert.True(ModeInfo.GetSington().IsInFreeMode());
         Run("load Garage", "wait 1");
         Assert.False(Active("FreeModeObj") || Active("FreeModeButton/Tip"));

@@ -68,10 +68,6 @@ namespace DG.Tweening
                 if (loopType == LoopType.Yoyo && n % 2 == 1)
                     p = 1 - p;
             }
-            else if (loopType == LoopType.Yoyo && loops % 2 == 0)
-            {
-                p = 0;
-            }
             if (setter != null)
                 setter(from + (to - from) * Evaluate(ease, p));
             return done;

@@ -18,17 +18,9 @@ namespace DarkTonic.MasterAudio
 
         public static class PersistentAudioSettings
         {
-            public static float MusicVolume
-            {
-                get { return PlayerPrefs.GetFloat("MusicVolume", 1f); }
-                set { PlayerPrefs.SetFloat("MusicVolume", value); }
-            }
+            public static float MusicVolume { get { return PlayerPrefs.GetFloat("MusicVolume", 1f); } }
 
-            public static float MixerVolume
-            {
-                get { return PlayerPrefs.GetFloat("MixerVolume", 1f); }
-                set { PlayerPrefs.SetFloat("MixerVolume", value); }
-            }
+            public static float MixerVolume { get { return PlayerPrefs.GetFloat("MixerVolume", 1f); } }
         }
     }
 }

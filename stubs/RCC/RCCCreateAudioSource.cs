@@ -9,8 +9,6 @@ public static class RCCCreateAudioSource
         GameObject audioObject = new GameObject(audioName);
         audioObject.transform.SetParent(go.transform, false);
         AudioSource source = audioObject.AddComponent<AudioSource>();
-        source.minDistance = minDistance;
-        source.maxDistance = maxDistance;
         source.volume = volume;
         source.clip = audioClip;
         source.loop = loop;

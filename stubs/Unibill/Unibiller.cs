@@ -2,10 +2,7 @@
 using System;
 using UnityEngine;
 
-public class PurchaseEvent
-{
-    public string purchasedItemId;
-}
+public class PurchaseEvent { }
 
 public static class Unibiller
 {
@@ -27,7 +24,7 @@ public static class Unibiller
         // A listener whose object is gone (a host's fresh run destroys everything) is not called.
         foreach (Action<PurchaseEvent> listener in onPurchaseCompleteEvent.GetInvocationList())
             if (!(listener.Target is UnityEngine.Object o) || o != null)
-                listener(new PurchaseEvent { purchasedItemId = id });
+                listener(new PurchaseEvent());
     }
 
     // Test hook: the next initiatePurchase completes.

@@ -83,10 +83,7 @@ namespace UnityEngine
                 return result;
             }
             if (value is Events.UnityEventBase e) return e.CopyListeners(map);
-            if (t.GetCustomAttribute<SerializableAttribute>() == null) return null;
-            object copy = Activator.CreateInstance(t, true);
-            CopyFields(value, copy, map);
-            return copy;
+            return null;
         }
     }
 }

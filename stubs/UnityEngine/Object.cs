@@ -59,7 +59,6 @@ namespace UnityEngine
             bool rect = components.Contains(typeof(RectTransform));
             AddComponentInternal(rect ? typeof(RectTransform) : typeof(Transform));
             if (!isAsset) PlayerLoop.objects.Add(this);
-            foreach (Type t in components) if (t != typeof(RectTransform) && t != typeof(Transform)) AddComponent(t);
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
@@ -130,11 +129,9 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
     }
 
@@ -159,12 +156,10 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public void Invoke(string methodName, float time) { PlayerLoop.invokes.Add(new PlayerLoop.Invocation(this, methodName, Time.time + time, -1)); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             PlayerLoop.invokes.Add(new PlayerLoop.Invocation(this, methodName, Time.time + time, repeatRate));
         }
-        public void CancelInvoke() { PlayerLoop.invokes.RemoveAll(i => i.target == this); }
         public void CancelInvoke(string methodName) { PlayerLoop.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine)

@@ -199,8 +199,7 @@ namespace UnityEngine
             foreach (Invocation i in invokes.ToArray())
             {
                 if (i.due > Time.time || !invokes.Contains(i)) continue;
-                if (i.repeat < 0) invokes.Remove(i);
-                else i.due += Math.Max(i.repeat, 0.0001f);
+                i.due += Math.Max(i.repeat, 0.0001f);
                 Call(i.target, i.method);
             }
             foreach (Coroutine co in coroutines.ToArray())

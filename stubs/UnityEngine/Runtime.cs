@@ -100,9 +100,8 @@ namespace UnityEngine
 
     public static class Shader
     {
-        static readonly HashSet<string> keywords = new HashSet<string>();
-        public static void EnableKeyword(string keyword) { keywords.Add(keyword); Console.WriteLine("shader keyword on: " + keyword); }
-        public static void DisableKeyword(string keyword) { keywords.Remove(keyword); Console.WriteLine("shader keyword off: " + keyword); }
+        public static void EnableKeyword(string keyword) { Console.WriteLine("shader keyword on: " + keyword); }
+        public static void DisableKeyword(string keyword) { Console.WriteLine("shader keyword off: " + keyword); }
     }
 
     public class Material : Object
@@ -135,7 +134,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f, minDistance = 1f, maxDistance = 500f;
+        public float volume = 1f;
         float startedAt;
         bool playing;
         public bool isPlaying
@@ -151,14 +150,10 @@ namespace UnityEngine
         public void Stop() { playing = false; }
     }
 
-    public class Collider : Component
-    {
-        public bool isTrigger;
-    }
+    public class Collider : Component { }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
     }
 
@@ -180,7 +175,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         [SerializeField] int m_Mask;
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int mask) { return new LayerMask { m_Mask = mask }; }
     }
@@ -194,7 +188,7 @@ namespace UnityEngine
             foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
             {
                 if ((layerMask & (1 << box.gameObject.layer)) == 0) continue;
-                Vector3 c = box.transform.TransformPoint(box.center);
+                Vector3 c = box.transform.TransformPoint(Vector3.zero);
                 Vector3 half = Vector3.Scale(box.size, box.transform.lossyScale) / 2;
                 float tMin = 0, tMax = maxDistance;
                 bool hit = true;

@@ -50,7 +50,6 @@ namespace UnityEngine
 
         public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
         public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 pos = position; Quaternion rot = rotation;

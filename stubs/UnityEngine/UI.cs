@@ -62,7 +62,6 @@ namespace UnityEngine.UI
     public class Button : MonoBehaviour
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
-        public bool interactable = true;
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 }
@@ -78,17 +77,11 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name;
-    }
-
     public static class SceneManager
     {
         internal static string activeScene = "";
         /// <summary>The host's builder of a scene by name.</summary>
         public static Action<string> sceneBuilder;
         public static void LoadScene(string sceneName) { PlayerLoop.LoadScene(sceneName); }
-        public static Scene GetActiveScene() { return new Scene { name = activeScene }; }
     }
 }
