@@ -128,10 +128,13 @@ public static class Commands
             ?? throw new ArgumentException(name + " has no " + typeName);
     }
 
+    /// <summary>What only a completed purchase may run, or what switches a sale off, is refused.</summary>
     static (Component, string) Member(string name, string typeDotMember)
     {
         int dot = typeDotMember.LastIndexOf('.');
         if (dot < 0) throw new ArgumentException("write Type.member");
+        if (typeDotMember.EndsWith(".BuySucceeded") || typeDotMember == "FreeModeLockInfo.UnlockMode" || typeDotMember == "ModeInfo.useStarUnlock")
+            throw new ArgumentException(typeDotMember + " is reached through a completed purchase alone");
         return (Component(name, typeDotMember.Substring(0, dot)), typeDotMember.Substring(dot + 1));
     }
 
@@ -192,7 +195,7 @@ public static class Commands
     /// <summary>Prints an object and its children, a line each, indented.</summary>
     public static void Show(Transform t, int depth)
     {
-        var s = new StringBuilder(new string(' ', depth * 2) + t.name + (t.gameObject.activeSelf ? " on" : " off"));
+        var s = new StringBuilder(new string(' ', depth * 2) + t.name + (t.gameObject.activeInHierarchy ? " on" : " off"));
         foreach (Component c in t.GetComponents<Component>())
         {
             if (c is Text text) s.Append(" text=\"" + text.text + "\"");

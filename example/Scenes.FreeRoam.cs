@@ -61,8 +61,11 @@ public static partial class Scenes
         oil.warningFlag = Make.Image("WarningFlag", oil.transform, null, false).gameObject;
         oil.warningSoundName = "OilWarning";
 
-        // The flying gift: control, reward table and its routing on one object, the gift a child.
-        GameObject gift = Make.Obj("FlyRewardControl");
+        // The flying gift: control, reward table and its routing on one object, the gift a child. It
+        // pays in free and X mode alone, so it and its reward animations lie in the group that normal
+        // mode turns off.
+        Transform giftGroup = modeUI.nomalModeUI[0].transform;
+        GameObject gift = Make.Obj("FlyRewardControl", giftGroup);
         FlyRewardControl control = gift.AddComponent<FlyRewardControl>();
         FlyRewardsDemo demo = gift.AddComponent<FlyRewardsDemo>();
         FlyRewards rewards = gift.AddComponent<FlyRewards>();
@@ -99,6 +102,8 @@ public static partial class Scenes
         yes.onClick.AddListener(watch.OnClickWatchVideo);
         watch.OnReward.AddListener(dialog.OnWatchAdSucceed);
         watch.onNoAvailable.AddListener(dialog.OnNoAD);
+        watch.availableObject = Make.Image("AvailableObject", yes.transform).gameObject;
+        watch.noAvailableObject = Make.Image("NoAvailableObject", yes.transform).gameObject;
         dialog.no = Make.Button("No", d, dialog.OnNo).gameObject;
         dialog.closeButton = Make.Button("CloseButton", d, dialog.OnNo).gameObject;
         foreach (GameObject button in new[] { dialog.ok, dialog.yes, dialog.no, dialog.closeButton })
@@ -107,13 +112,13 @@ public static partial class Scenes
         dialog.yes.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
         dialog.yes.GetComponent<ButtonScaleTween_FlyReward>().isRelative = true;
 
-        demo.moneyRewarAnim = Make.Add<GetRewardAnim>("MoneyRewarAnim");
+        demo.moneyRewarAnim = Make.Add<GetRewardAnim>("MoneyRewarAnim", giftGroup);
         demo.moneyRewardText = Make.Text("MoneyRewardText", demo.moneyRewarAnim.transform);
         demo.moneySoundEffect = "GetCoins";
-        demo.goldRewarAnim = Make.Add<GetRewardAnim>("GoldRewarAnim");
+        demo.goldRewarAnim = Make.Add<GetRewardAnim>("GoldRewarAnim", giftGroup);
         demo.goldRewardText = Make.Text("GoldRewardText", demo.goldRewarAnim.transform);
         demo.goldSoundEffect = "GetGold";
-        demo.oilRewardAnim = Make.Add<GetRewardAnim>("OilRewardAnim");
+        demo.oilRewardAnim = Make.Add<GetRewardAnim>("OilRewardAnim", giftGroup);
         demo.oilText = Make.Text("OilText", demo.oilRewardAnim.transform);
         demo.oilSoundEffect = "GetGas";
     }

@@ -27,9 +27,10 @@ public class SmoothFollow : MonoBehaviour
     {
         if (target == null || nowFollowData == null)
             return;
-        Quaternion rotation = target.rotation * Quaternion.Euler(nowFollowData.angleOffset);
-        transform.position = target.position + rotation * new Vector3(0, nowFollowData.height, -nowFollowData.distance);
-        transform.rotation = rotation;
+        // The offset turns with the target and the preset's yaw; the pitch and roll only tilt the camera.
+        Quaternion yaw = target.rotation * Quaternion.Euler(0, nowFollowData.angleOffset.y, 0);
+        transform.position = target.position + yaw * new Vector3(0, nowFollowData.height, -nowFollowData.distance);
+        transform.rotation = target.rotation * Quaternion.Euler(nowFollowData.angleOffset);
         // While shaking, every frame takes a new random offset of up to the strength, shrinking
         // toward the end when fadeOut is set.
         if (shakeTime > 0)

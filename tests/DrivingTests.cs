@@ -1,4 +1,5 @@
-// The driving jobs of issue 5 (D1-D17), through the ingame scene as the example builds it.
+// The driving jobs (lights, wipers, horn, engine, gauges, radio, cameras, trailer, factory, wheels,
+// water), through the ingame scene as the example builds it.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -188,7 +189,8 @@ public class DrivingTests : GameTest
     {
         Run("call OverrideLanvozaCamera OverrideLanvozaCamera.OverrideTargetData FollowCamera", "wait 0.1");
         Assert.Equal(5f, Preset.distance);
-        Assert.Equal((Quaternion.Euler(5, 0, 0) * new Vector3(0, 2, -5)).ToString(), Obj("FollowCamera").transform.position.ToString());
+        Assert.Equal(new Vector3(0, 2, -5), Obj("FollowCamera").transform.position);
+        Assert.Equal(5f, Obj("FollowCamera").transform.eulerAngles.x, 1);
         Run("call CarParkGameRule CarParkGameRule.CameraNextChange", "menu OverrideLanvozaCamera OverrideLanvozaCamera 获取当前的摄像机信息");
         OverrideLanvozaCamera lanvoza = Get<OverrideLanvozaCamera>("OverrideLanvozaCamera");
         Assert.Equal("CarBack", lanvoza.cameraName);

@@ -1,5 +1,5 @@
-// Free roam (issue 8): mode UI, mission points, fuel gauge and burn, fuel popup, flying gift, button
-// press scale. The free-mode side is reached by buying free mode in the Garage, as a player does.
+// Free roam: mode UI, mission points, fuel gauge and burn, fuel popup, flying gift, button press
+// scale. The free-mode side is reached by buying free mode in the Garage, as a player does.
 using System.Text.RegularExpressions;
 using GameDataEditor;
 using UnityEngine;
@@ -24,13 +24,13 @@ public class FreeRoamTests : GameTest
     public void ModeUiHidesTheCurrentModesGroupsAndPlacesTheOilMap()
     {
         Run("load ingame", "wait 1");
-        Assert.False(Active("NomalModeGroup"));
+        Assert.False(Active("NomalModeGroup") || Active("FlyRewardControl"));
         Assert.True(Active("FreeModeGroup"));
         Assert.Equal(Vector3.zero, Obj("OilMap").transform.localPosition);
 
         EnterFreeMode();
         Assert.False(Active("FreeModeGroup"));
-        Assert.True(Active("NomalModeGroup"));
+        Assert.True(Active("NomalModeGroup") && Active("FlyRewardControl"));
         Assert.Equal(new Vector3(0, 400, 0), Obj("OilMap").transform.localPosition);
     }
 
@@ -211,7 +211,8 @@ public class FreeRoamTests : GameTest
     [Fact]
     public void GoldRewardIsCreditedAfterItsAnimationWithTheGoldSound()
     {
-        Run("load ingame", "wait 1", "call FlyRewardControl FlyRewardsDemo.AddGoldMoney 100", "wait 0.5");
+        EnterFreeMode();
+        Run("call FlyRewardControl FlyRewardsDemo.AddGoldMoney 100", "wait 0.5");
         Assert.Equal("You got <color=green>100</color> GoldCoins.", Get<Text>("Info").text);
         string output = Run("click Ok", "wait 1.5");
         Assert.Equal(200, User.gold);
@@ -223,8 +224,12 @@ public class FreeRoamTests : GameTest
     [Fact]
     public void GiftWithoutAnAdShowsTheNoAdLayoutAndNoCloses()
     {
-        Run("ads off", "load ingame", "wait 1", "set FlyRewardControl FlyRewardControl.nowTime 0.5", "wait 1");
-        Run("click FlyingGift", "wait 0.5", "click No", "wait 0.5");
+        EnterFreeMode();
+        Run("set FlyRewardControl FlyRewardControl.nowTime 0.5", "wait 1", "click FlyingGift", "wait 0.5");
+        Assert.True(Active("AvailableObject") && !Active("NoAvailableObject"));
+        Run("ads off", "wait 0.1");
+        Assert.True(!Active("AvailableObject") && Active("NoAvailableObject"));
+        Run("click No", "wait 0.5");
         Assert.False(Active("DialogPanel_FlyReward"));
         Assert.Equal(1f, Time.timeScale);
 
@@ -242,7 +247,8 @@ public class FreeRoamTests : GameTest
     [Fact]
     public void DialogButtonsScaleOnPressEvenWhilePaused()
     {
-        Run("load ingame", "wait 1", "set FlyRewardControl FlyRewardControl.nowTime 0.5", "wait 1", "click FlyingGift", "wait 0.5");
+        EnterFreeMode();
+        Run("set FlyRewardControl FlyRewardControl.nowTime 0.5", "wait 1", "click FlyingGift", "wait 0.5");
         Assert.Equal(0f, Time.timeScale);
         Run("press Yes", "wait 0.5");
         Assert.Equal(1.32f, Obj("Yes").transform.localScale.x, 3);

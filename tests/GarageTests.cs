@@ -1,4 +1,4 @@
-// The garage's jobs (issue 6): the car strip, and the paint, wheel and image strips with their unlocks.
+// The garage's jobs: the car strip, and the paint, wheel and image strips with their unlocks.
 using DarkTonic.MasterAudio;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;

@@ -1,4 +1,6 @@
-// The garage's offers (issue 7: G3-G8, G10) and ModeInfo (issue 4: G9), played from a fresh start.
+// The garage's offers (first-purchase button, panel, pages, rewards and tips, the garage tip, the
+// free-mode lock and its purchase panel) and ModeInfo, played from a fresh start.
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -137,8 +139,10 @@ public class OffersTests : GameTest
         Assert.Equal(5f / 60, Get<Image>("ProsessSliderImage").fillAmount, 3);
         Assert.Equal("$3.99", Get<Text>("FreeModePopPanel/PriceText").text);
         Assert.True(Active("LockFreemodeImage") && !Active("NomalFreemodeImage"));
-        string output = Run("click BuyFreeModeButton", "click FreeModePopPanel/CloseButton", "click FreeModeButton", "wait 1");
+        string output = Run("click BuyFreeModeButton", "click FreeModePopPanel/CloseButton", "call FreeModePopPanel FreeModePopPanel.BuySucceeded",
+            "call FreeModeButton FreeModeLockInfo.UnlockMode", "set ModeInfoSington ModeInfo.useStarUnlock true", "click FreeModeButton", "wait 1");
         Assert.Contains("purchase refused: FreeModeKey_6", output);
+        Assert.Equal(3, Regex.Matches(output, "error: ").Count);
         Assert.Contains("analytics: Unlock Item Click | FreeMode | ByDollar", output);
         Assert.True(Active("FreeModePopPanel"));
         Assert.Equal("Garage", Application.loadedLevelName);

@@ -1,4 +1,4 @@
-// Stand-in for the Curvy spline package: a polyline through the child control points (their local positions, in order).
+// Stand-in for the Curvy spline package: a polyline through the child control points (their local positions and ups, in order).
 using UnityEngine;
 
 namespace FluffyUnderware.Curvy
@@ -23,16 +23,16 @@ namespace FluffyUnderware.Curvy
         }
 
         // Finds the segment at fraction tf of the length: its start point, its end point and the fraction along it.
-        void Locate(float tf, out Vector3 a, out Vector3 b, out float f)
+        void Locate(float tf, out Transform a, out Transform b, out float f)
         {
             float left = Mathf.Clamp01(tf) * Length;
-            a = b = transform.childCount > 0 ? transform.GetChild(0).localPosition : Vector3.zero;
+            a = b = transform.childCount > 0 ? transform.GetChild(0) : transform;
             f = 0;
             for (int i = 1; i < transform.childCount; i++)
             {
-                a = transform.GetChild(i - 1).localPosition;
-                b = transform.GetChild(i).localPosition;
-                float d = Vector3.Distance(a, b);
+                a = transform.GetChild(i - 1);
+                b = transform.GetChild(i);
+                float d = Vector3.Distance(a.localPosition, b.localPosition);
                 if (left <= d || i == transform.childCount - 1)
                 {
                     f = d > 0 ? Mathf.Clamp01(left / d) : 1;
@@ -44,23 +44,27 @@ namespace FluffyUnderware.Curvy
 
         public Vector3 Interpolate(float tf)
         {
-            Vector3 a, b;
+            Transform a, b;
             float f;
             Locate(tf, out a, out b, out f);
-            return a + (b - a) * f;
+            return Vector3.Lerp(a.localPosition, b.localPosition, f);
         }
 
         public Vector3 GetTangent(float tf, Vector3 position)
         {
-            Vector3 a, b;
+            Transform a, b;
             float f;
             Locate(tf, out a, out b, out f);
-            return (b - a).normalized;
+            return (b.localPosition - a.localPosition).normalized;
         }
 
+        // The up of the control points around tf (their local rotation's up), blended as Interpolate blends the position.
         public Vector3 GetOrientationUpFast(float tf)
         {
-            return Vector3.up;
+            Transform a, b;
+            float f;
+            Locate(tf, out a, out b, out f);
+            return Vector3.Lerp(a.localRotation * Vector3.up, b.localRotation * Vector3.up, f).normalized;
         }
 
         public Vector3 MoveFast(ref float tf, ref int direction, float fDistance, CurvyClamping clamping)
