@@ -24,10 +24,9 @@ public class BuyCarControl : MonoBehaviour, EnhancedUI.EnhancedScroller.IEnhance
 	{
 		if (_data != null)
 		{
-			// The list repeats the cars dataNumberMuti times, so the target sits in a later copy;
-			// Count - 2 + item_i puts it two cells past the start of the final repeat, which is
-			// only in range when item_i is below 2.
-			scroller.JumpToDataIndex(_data.Count - 2 + item_i, 0f, 0f, true, EnhancedScroller.TweenType.immediate, 0f, (Action)null);
+			// The list repeats the cars dataNumberMuti times; as in the other strips, the jump lands
+			// in the second repeat, two cells before the car so that it sits in the centre slot.
+			scroller.JumpToDataIndex(item_i - 2 + _data.Count / scroller.dataNumberMuti, 0f, 0f, true, EnhancedScroller.TweenType.immediate, 0f, (Action)null);
 		}
 	}
 

@@ -95,7 +95,7 @@ public class BuyCarItemView : EnhancedUI.EnhancedScroller.EnhancedScrollerCellVi
 	{
 		garage.BuyCarDragEnd(_number);
 		// Car number 0 gets its own playlist; every other car shares the "Cover" one.
-		if (number == 0)
+		if (_number == 0)
 		{
 			MasterAudio.StartPlaylist("PlaylistController", "car9");
 		}

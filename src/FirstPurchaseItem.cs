@@ -50,14 +50,6 @@ public class FirstPurchaseItem : SDKComponent
     //购买  
     public void OnPurchase()
     {
-        // Clicking again while the tip is pending hands the tip to the singleton, so it appears
-        // only after the first-purchase reward tip has closed instead of on top of it.
-        if(showedItemAniamtor && !FirstPurchaseSingleton.instance.FirstPurchaseReward)
-        {
-            showedItemAniamtor = false;
-            FirstPurchaseSingleton.instance.actionAfterFirstRewardTip = this.ShowItemAniamtorWithoutCheck;
-        }
-
         SDKManager.Instance().BillItem(this,purchaseId);
         AnalyticsEvent.LogItemClickEvent("first purchase item" + purchaseId);
     }
@@ -97,8 +89,15 @@ public class FirstPurchaseItem : SDKComponent
         if (purchaseReward != null)
             purchaseReward.Invoke();
 
-        // This does nothing unless showedItemAniamtor is still true; OnPurchase clears it when the
-        // tip has been deferred to the first-reward tip.
+        // When this is the first purchase, the tip is handed to the singleton, so it appears only
+        // after the first-purchase reward tip has closed instead of on top of it.
+        if(showedItemAniamtor && !FirstPurchaseSingleton.instance.FirstPurchaseReward)
+        {
+            showedItemAniamtor = false;
+            FirstPurchaseSingleton.instance.actionAfterFirstRewardTip = this.ShowItemAniamtorWithoutCheck;
+        }
+
+        // This does nothing unless showedItemAniamtor is still true.
         ShowItemAniamtor();
 
         AnalyticsEvent.LogItemSuccessEvent("first purchase item" + purchaseId);
@@ -133,11 +132,13 @@ public class FirstPurchaseItem : SDKComponent
         WidgetManager.Instance.Push(WidgetName.OutletsTipPanel,true,true,false);
         var ItemsTipW = WidgetManager.Instance.GetWidget(WidgetName.OutletsTipPanel) as ItemsTipW;
         ItemsTipW.SetIcons(new Sprite[] { this.icon.sprite});
-        // A listener is added on every show and none is removed, so each later hide of the panel
-        // also runs the earlier callbacks.
-        ItemsTipW.OnHide.AddListener(() => {
+        // The listener removes itself, so each show's callback runs on the next hide alone.
+        UnityAction onHide = null;
+        onHide = () => {
+            ItemsTipW.OnHide.RemoveListener(onHide);
             AniamtorAfterTip();
-        });
+        };
+        ItemsTipW.OnHide.AddListener(onHide);
     }
     [ContextMenu("AniamtorAfterTip")]
     void AniamtorAfterTip()

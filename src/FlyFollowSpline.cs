@@ -156,12 +156,11 @@ public class FlyFollowSpline : MonoBehaviour {
    {
       if(!Spline)
          return;
-      // targetPos is updated only when the object is not already at the local point. Otherwise it
-      // keeps its last value.
+      // The object is placed only when it is not already at the local point.
       if (Spline.Interpolate(InitialF)!=mTransform.position)
       {
 			getInterpolatedSourcePosition(Spline,InitialF,out targetPos,out targetTan,out targetUp);
+			mTransform.position = targetPos;
       }
-		mTransform.position = targetPos;
     }
 }

@@ -112,6 +112,7 @@ public class FlyRewardControl : MonoBehaviour {
         #region 飞行曲线处理
         isShowing = true;
         flyFollowSpline.Spline = RandomGiftPath();
+        if (flyFollowSpline.Spline == null) { ShowOver(); return; }
         flyFollowSpline.ReStart();
         #endregion
         Debug.Log(gameObject.name + " StartShow " + flyFollowSpline.Spline.gameObject.name + " --> Time " + Time.time, gameObject);

@@ -75,14 +75,14 @@ public class FlyRewards : MonoBehaviour
     /// <returns></returns>
     public int GetRandomActionIndex()
     {
-        // Random.Range with floats can return 1, which falls in no range [x, y), so it returns -1.
+        // Random.Range with floats can return 1, so the range that ends at 1 takes it too.
         float rate = UnityEngine.Random.Range(0f, 1f);
         //根据概率区间，找到幸运儿
         for (int i = 0; i < actionRateList.Count; i++)
         {
             if (actionRateList[i].x <= rate)
             {
-                if (rate < actionRateList[i].y)
+                if (rate < actionRateList[i].y || actionRateList[i].y == 1)
                     return i;
             }
         }

@@ -20,6 +20,7 @@ public class GarageTip : MonoBehaviour {
         Debug.Log("click first purchase");
         targetButton.SetChoosed(true);
         FindObjectOfType<TopBarW>().OnFirstPuechaseClick();
+        targetButton._button.onClick.RemoveListener(OnClick);
         Destroy(this.gameObject);
     }
 

@@ -32,6 +32,10 @@ public class GarageTests : GameTest
         Assert.Contains("playlist: car9", Run("click CarScroller/Cell_5_0", "wait 1"));
         Assert.Equal(0, Get<Garage>("Garage").nowCar);
         Assert.Equal("car9", PlaylistController.InstanceByName("PlaylistController", true).startPlaylistName);
+
+        // Jumping to car 2 puts Cell_7_2 in the centre slot, two cells past the scroll position.
+        Run("call CarScroller BuyCarControl.JumpTo 2");
+        Assert.Equal(5f, Get<EnhancedScroller>("CarScroller").ScrollPosition);
     }
 
     [Fact]

@@ -96,6 +96,23 @@ public class OffersTests : GameTest
     }
 
     [Fact]
+    public void RefusedOutletKeepsItsTipForItsOwnPurchaseAndEachTipAnimatesOnce()
+    {
+        OpenPanel();
+        Run("click RightButton", "wait 0.1", "click OutletItem", "click LeftButton", "wait 0.1");
+        Unibiller.CompleteNextPurchase();
+        Run("click CashItem", "wait 2", "click FirstPurchaseTipPanel/CloseButton", "wait 1");
+        Assert.False(Active("OutletsTipPanel"));
+        Run("click RightButton", "wait 0.1");
+        Unibiller.CompleteNextPurchase();
+        Run("click OutletItem", "wait 1");
+        Assert.True(Active("OutletsTipPanel"));
+        Assert.Contains("sound: VS", Run("click OutletsTipPanel/CloseButton", "wait 1.5"));
+        string output = Run("menu OutletItem FirstPurchaseItem ShowItemAniamtorWithoutDelay", "wait 1", "click OutletsTipPanel/CloseButton", "wait 1.5");
+        Assert.Single(Regex.Matches(output, "sound: VS"));
+    }
+
+    [Fact]
     public void FillWritesTheItemsInHierarchyOrder()
     {
         OpenPanel();
